@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component adds no behaviour.
+/// </summary>
+public class ObjectAI : MonoBehaviour {
+	void Start () {
+		
+	}
+	void Update () {
+		
+	}
+}
