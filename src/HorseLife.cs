@@ -66,6 +66,7 @@ public class HorseLife : MonoBehaviour {
 					GameObject gObject = getpooledObjects.Get_Horse_Dead;
 					gObject.transform.position = transform.position;
 					gObject.SetActive(true);
+					GlobalValues.Current_Score++;
 					gameObject.SetActive(false);
 				}
 			}

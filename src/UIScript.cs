@@ -91,7 +91,7 @@ public class UIScript : MonoBehaviour {
 			parameters.Map_Direction.transform.localEulerAngles = localRotation;
 		}
 		
-		if (minutes > 0 || seconds >= 0)
+		if (minutes >= 0)
 		{
 
 			// The countdown is derived from time since level load, so pausing with timeScale 0
@@ -168,6 +168,10 @@ public class UIScript : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.E)) 
 		{			
 			Eat_Object();
+		}
+		if (Input.GetKeyUp (KeyCode.E)) 
+		{
+			GlobalValues.in_Eating_State = false;
 		}
 		if (Input.GetKeyDown (KeyCode.D)) 
 		{
