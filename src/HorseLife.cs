@@ -28,11 +28,12 @@ public class HorseLife : MonoBehaviour {
 	public bool 		Wolf_Hit;
 
 	/// <summary>
-	/// Life is refilled each time the pooled object is re-enabled.
+	/// Life is refilled and any earlier bite forgotten each time the pooled object is re-enabled.
 	/// </summary>
 	void OnEnable()
 	{
 		Horse_LifeRemain = total_HorseLife;
+		Wolf_Hit = false;
 	}
 
 	// Use this for initialization
