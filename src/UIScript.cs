@@ -150,8 +150,8 @@ public class UIScript : MonoBehaviour {
 	{
 		parameters.wolf_LifeRemain.text = WolfHealth.wolf_Life_remain + "/" + WolfHealth.wolfTotalLife;
 		parameters.wolf_PowerRemain.text = WolfHealth.wolf_Power_remain + string.Empty;
-		parameters.power_fill.fillAmount = (float)WolfHealth.wolf_Power_remain / (float)WolfHealth.wolf_Total_Power;
-		parameters.life_fill.fillAmount = (float)WolfHealth.wolf_Life_remain / (float)WolfHealth.wolfTotalLife;
+		parameters.power_fill.fillAmount = (float)WolfHealth.wolf_Power_remain / WolfHealth.wolf_Total_Power;
+		parameters.life_fill.fillAmount = (float)WolfHealth.wolf_Life_remain / WolfHealth.wolfTotalLife;
 	}
 
 
