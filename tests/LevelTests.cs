@@ -8,8 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Each test is a new run of the example's levels, driven by the example's own commands; the jobs are
-// those of the project's JOBS list, numbered as there.
+// Each test is a new run of the example's levels, driven by the example's own commands.
 public abstract class GameRun
 {
 	protected GameRun () { Levels.Start (7); }
@@ -20,7 +19,7 @@ public abstract class GameRun
 public class HomeTests : GameRun
 {
 	[Fact]
-	public void Job1_Home_opens_one_banner_a_run_and_moves_the_header ()
+	public void Home_opens_one_banner_a_run_and_moves_the_header ()
 	{
 		Do ("wait 0.1");
 		Assert.False (Levels.home.loadingImage.activeInHierarchy);
@@ -38,7 +37,7 @@ public class HomeTests : GameRun
 	}
 
 	[Fact]
-	public void Job2_Play_shows_the_loading_image_and_loads_Game ()
+	public void Play_shows_the_loading_image_and_loads_Game ()
 	{
 		Do ("click HomeScript PlayGame Game");
 		Assert.True (Levels.home.loadingImage.activeInHierarchy);
@@ -47,7 +46,7 @@ public class HomeTests : GameRun
 	}
 
 	[Fact]
-	public void Job3_Rate_and_like_open_the_store_and_studio_pages ()
+	public void Rate_and_like_open_the_store_and_studio_pages ()
 	{
 		Do ("click HomeScript RateUS");
 		Assert.EndsWith ("?id=com.example.wolfhunt", Host.url);
@@ -56,7 +55,7 @@ public class HomeTests : GameRun
 	}
 
 	[Fact]
-	public void Job4_Escape_on_Home_quits ()
+	public void Escape_on_Home_quits ()
 	{
 		Do ("wait 0.1");
 		Assert.False (Host.quit);
@@ -104,7 +103,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job5_The_pool_holds_ten_horses_and_two_carcasses_inactive ()
+	public void The_pool_holds_ten_horses_and_two_carcasses_inactive ()
 	{
 		Do ("wait 1");
 		ObjectPool pool = Levels.pool;
@@ -122,7 +121,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job6_Five_horses_come_out_at_waypoints_after_five_seconds ()
+	public void Five_horses_come_out_at_waypoints_after_five_seconds ()
 	{
 		Do ("wait 4.9");
 		Assert.Empty (Horses);
@@ -132,7 +131,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job7_Horses_wander_between_waypoints_and_run_from_the_wolf ()
+	public void Horses_wander_between_waypoints_and_run_from_the_wolf ()
 	{
 		Do ("wait 5.1");
 		Assert.All (Horses, h => Assert.Equal (0, h.GetComponent<Animator> ().GetInteger ("State")));
@@ -155,7 +154,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job8_A_horse_sees_the_wolf_inside_its_sphere_and_the_wolf_ray_hits ()
+	public void A_horse_sees_the_wolf_inside_its_sphere_and_the_wolf_ray_hits ()
 	{
 		Do ("wait 5.1");
 		HorseLife horse = Lone;
@@ -180,7 +179,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job9_A_bite_takes_two_to_five_life_once_a_press_and_costs_power ()
+	public void A_bite_takes_two_to_five_life_once_a_press_and_costs_power ()
 	{
 		Do ("wait 5.1");
 		HorseLife horse = Lone;
@@ -211,7 +210,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job10_A_bitten_horse_shows_its_life_is_forgotten_far_away_and_falls_at_zero ()
+	public void A_bitten_horse_shows_its_life_is_forgotten_far_away_and_falls_at_zero ()
 	{
 		Do ("wait 5.1");
 		HorseLife horse = Lone;
@@ -232,7 +231,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job11_Eating_a_carcass_gives_twenty_to_twenty_nine_life_up_to_fifty ()
+	public void Eating_a_carcass_gives_twenty_to_twenty_nine_life_up_to_fifty ()
 	{
 		Do ("wait 5.1");
 		DestroyDeadObject carcass = Kill (Lone);
@@ -260,7 +259,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job12_A_carcass_nobody_eats_goes_down_after_twenty_seconds ()
+	public void A_carcass_nobody_eats_goes_down_after_twenty_seconds ()
 	{
 		Do ("wait 5.1");
 		DestroyDeadObject carcass = Kill (Lone);
@@ -276,7 +275,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job13_Life_falls_power_rises_and_the_game_ends_at_zero_life ()
+	public void Life_falls_power_rises_and_the_game_ends_at_zero_life ()
 	{
 		WolfHealth.wolf_Power_remain = 10;
 		int life = WolfHealth.wolf_Life_remain;
@@ -297,7 +296,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job14_The_HUD_counts_three_minutes_down_and_then_shows_the_score ()
+	public void The_HUD_counts_three_minutes_down_and_then_shows_the_score ()
 	{
 		UIParameters p = Levels.ui.parameters;
 		Do ("move 0 0 90", "wait 1.1");
@@ -325,7 +324,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job15_Creep_run_and_sit_toggle_and_running_tires_the_wolf ()
+	public void Creep_run_and_sit_toggle_and_running_tires_the_wolf ()
 	{
 		UIParameters p = Levels.ui.parameters;
 		Do ("press A", "wait 0.02", "click UIScript Wolf_Sitt");
@@ -350,7 +349,7 @@ public class GameTests : GameRun
 	}
 
 	[Fact]
-	public void Job16_Pause_resume_restart_and_home ()
+	public void Pause_resume_restart_and_home ()
 	{
 		UIParameters p = Levels.ui.parameters;
 		Do ("wait 1.1", "click UIScript ShowPause_Menu", "wait 5");
